@@ -29,6 +29,7 @@ public class Ranking : MonoBehaviour {
 	public HSController php; 
 	
 	void Start () {
+		GameManager = GameManager.me;
 		// Highest valid car index; swipes stop paging here.
 		pagecount = GameManager.me.car.Count-1;
 		bt_start = GameObject.Find("Start");

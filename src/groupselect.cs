@@ -23,6 +23,7 @@ public class groupselect : MonoBehaviour {
 	public bool create = true;
 	
 	void Start () {
+		GameManager = GameManager.me;
 		// Highest valid car index; paging stops here.
 		pagecount = GameManager.me.car.Count-1;
 		bt_start = GameObject.Find("Start");
@@ -31,6 +32,9 @@ public class groupselect : MonoBehaviour {
 		cost = GameObject.Find("cost").GetComponent<EasyFontTextMesh>();
 		name = GameObject.Find("name").GetComponent<EasyFontTextMesh>();
 		speed = GameObject.Find("speed").GetComponent<EasyFontTextMesh>();
+		buy = GameObject.Find("buy").GetComponent<EasyFontTextMesh>();
+		bt_gauche = GameObject.Find("Camera/gauche");
+		bt_droite = GameObject.Find("Camera/droite");
 		// For each of the four image slots, the last car whose group matches wins the texture.
 		for (int j = 0; j<4; j++){
 		  for (int i = 0; i < GameManager.me.car.Count; i++) {
@@ -229,7 +233,8 @@ public class groupselect : MonoBehaviour {
 				}
 			else {
 				if (!GameManager.multi){
-				GameManager.inlevel = int.Parse(gesture.pickObject.name);
+				// The level on show: levels are numbered from 1.
+				GameManager.inlevel = page + 1;
 				Application.LoadLevel ("parking2");}
 			}
 			

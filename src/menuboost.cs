@@ -30,6 +30,7 @@ public class menuboost : MonoBehaviour
 	
 	void Start()
 	{
+		GameManager=GameManager.me;
 
 		// Last valid index, so with 3 cars pagecount is 2 and page runs 0..2.
 		pagecount=GameManager.me.car.Count-1;
@@ -37,6 +38,7 @@ public class menuboost : MonoBehaviour
 
 		bt_start=GameObject.Find("Start");
 		money= GameObject.Find("money").GetComponent<EasyFontTextMesh>();
+		cost= GameObject.Find("cost").GetComponent<EasyFontTextMesh>();
 
 		buy= GameObject.Find("buy").GetComponent<EasyFontTextMesh>();
 		name= GameObject.Find("name").GetComponent<EasyFontTextMesh>();
@@ -229,11 +231,11 @@ public class menuboost : MonoBehaviour
 	
 	void refresh(int me)
 	{
-		// The price scales with the current group, so at cost 50 and group 3 the check needs 150,
-		// yet only 50 is taken; group stops at 8.
+		// The price scales with the current group, so at cost 50 and group 3 it takes 150; group
+		// stops at 8.
 		if(GameManager.me.money >= GameManager.me.stuff[me].cost * GameManager.me.stuff[me].group && GameManager.me.stuff[me].group!=8)
 		{
-			GameManager.me.money =GameManager.me.money-GameManager.me.stuff[me].cost;
+			GameManager.me.money =GameManager.me.money-GameManager.me.stuff[me].cost * GameManager.me.stuff[me].group;
 			GameManager.me.stuff[me].group = GameManager.me.stuff[me].group+1;
 		}	
 
@@ -358,7 +360,8 @@ public class menuboost : MonoBehaviour
 				{
 					if(!GameManager.multi)
 					{
-						GameManager.inlevel=int.Parse(gesture.pickObject.name);
+						// The level on show: levels are numbered from 1.
+						GameManager.inlevel=page+1;
 					
 						Application.LoadLevel("parking2");
 					}
