@@ -46,7 +46,7 @@ public static class Scenes
 		game.money = 1000;
 		game.levelStars = new int[] { 3, 2, 3, 1, 0, 2, 0, 0, 1, 0, 3, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
 		game.costlvl = new int[] { 0, 200, 400, 600 };
-		game.igotlvl = new int[] { 0, 200, 400, 600 };
+		game.igotlvl = new int[] { 0, 1, 1, 1 };
 	}
 
 	/// <summary>

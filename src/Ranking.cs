@@ -224,7 +224,8 @@ public class Ranking : MonoBehaviour {
 			if (Application.loadedLevelName == "CarSelect"){
 			GameManager.me.car[page].igot = true;
 			GameManager.me.money-=GameManager.me.car[page].cost;}
-			else {GameManager.me.money-=GameManager. igotlvl[page];}
+			else {GameManager.me.money-=GameManager.costlvl[page];
+			GameManager.igotlvl[page]=0;}
 			}
 			else if (gesture.pickObject.name == ("groupbt")) {
 			    // Groups cycle 0 through 7, then wrap to 0.

@@ -72,9 +72,9 @@ public class groupselect : MonoBehaviour {
 									 
   
   void LateUpdate () {
-     // Text and image are refreshed only while a page change is in progress.
-     if(!ready){
      money.Text = ""+GameManager.me.money+"$";
+     // The car's text and image are refreshed only while a page change is in progress.
+     if(!ready){
      name.Text = ""+GameManager.me.car[page].name;
      speed.Text = "Speed :"+GameManager.me.car[page].speed+("");
 	 cost.Text = "Cost :"+GameManager.me.car[page].cost;
@@ -215,7 +215,8 @@ public class groupselect : MonoBehaviour {
 			if (Application.loadedLevelName == "CarSelect"){
 			GameManager.me.car[page].igot = true;
 			GameManager.me.money-=GameManager.me.car[page].cost;}
-			else {GameManager.me.money-=GameManager.igotlvl[page];}
+			else {GameManager.me.money-=GameManager.costlvl[page];
+			GameManager.igotlvl[page]=0;}
 			}
 			
 			else if (gesture.pickObject.name == ("Start")) {

@@ -68,11 +68,11 @@ public class menuboost : MonoBehaviour
 	}
 	void LateUpdate()
 	{
-		// Labels are rewritten only while a page turn is running, since ready is false until the
-		// tween completes.
+		money.Text=""+GameManager.me.money+"$";
+		// The car labels are rewritten only while a page turn is running, since ready is false until
+		// the tween completes.
 		if(!ready)
 		{
-			money.Text=""+GameManager.me.money+"$";
 			name.Text=""+GameManager.me.car[page].name;
 			speed.Text="Speed :"+GameManager.me.car[page].speed+"";
 			cost.Text="Cost :"+GameManager.me.car[page].cost;
@@ -135,7 +135,7 @@ public class menuboost : MonoBehaviour
 				bt_start.SetActive(false);
 				buy.gameObject.SetActive(true);
 			}
-			if(GameManager.me.car[page].cost<=GameManager.money&&buy.gameObject.activeSelf )
+			if(GameManager.costlvl[page]<=GameManager.money&&buy.gameObject.activeSelf )
 			{
 				buy.gameObject.SetActive(true);
 			}
@@ -251,44 +251,45 @@ public class menuboost : MonoBehaviour
 			
 			
 			Debug.Log(" pick "+gesture.pickObject.name);
-			// Objects named "0" to "7" are upgrade slots whose name is also the stuff index.
-			if (gesture.pickObject.name == "0")
+			// Without the level grid, objects named "0" to "7" are upgrade slots whose name is also
+			// the stuff index.
+			if (!create && gesture.pickObject.name == "0")
 			{
 				
 				refresh (int.Parse(gesture.pickObject.name));
 			}
-			else if(gesture.pickObject.name == "1")
+			else if(!create && gesture.pickObject.name == "1")
 			{
 
 				refresh (int.Parse(gesture.pickObject.name));
 			}
-			else if(gesture.pickObject.name == "2")
+			else if(!create && gesture.pickObject.name == "2")
 			{
 
 				refresh (int.Parse(gesture.pickObject.name));
 			}
-			else if(gesture.pickObject.name == "3")
+			else if(!create && gesture.pickObject.name == "3")
 			{
 
 				refresh (int.Parse(gesture.pickObject.name));
 			}
-			else if(gesture.pickObject.name == "4")
+			else if(!create && gesture.pickObject.name == "4")
 			{
 				
 				refresh (int.Parse(gesture.pickObject.name));
 			}
-			else if(gesture.pickObject.name == "5")
+			else if(!create && gesture.pickObject.name == "5")
 			{
 				
 				refresh (int.Parse(gesture.pickObject.name));
 			}
 			
-			else if(gesture.pickObject.name == "6")
+			else if(!create && gesture.pickObject.name == "6")
 			{
 				
 				refresh (int.Parse(gesture.pickObject.name));
 			}
-			else if(gesture.pickObject.name == "7")
+			else if(!create && gesture.pickObject.name == "7")
 			{
 				
 				refresh (int.Parse(gesture.pickObject.name));
@@ -333,7 +334,8 @@ public class menuboost : MonoBehaviour
 				else
 				{
 					
-					GameManager.me.money-=GameManager.igotlvl[page];
+					GameManager.me.money-=GameManager.costlvl[page];
+					GameManager.igotlvl[page]=0;
 				}
 			}
 			

@@ -66,6 +66,7 @@ public class ScreenTests
 		Run("touch buy");
 		Assert.True(GameManager.me.car[1].igot);
 		Assert.Equal(600, GameManager.me.money);
+		Assert.Equal("600$", Text("money"));
 		Assert.True(Shown("Start"));
 		Assert.False(Shown("buy"));
 		GameManager.me.money = 100;
@@ -101,8 +102,8 @@ public class ScreenTests
 		Assert.Equal(-16f, seventh.x);
 		Assert.Equal(6f, seventh.y);
 		Assert.Equal(74f, GameObject.Find("12").transform.position.x);
-		Run("touch 12");
-		Assert.Equal(12, GameManager.me.inlevel);
+		Run("touch 7");
+		Assert.Equal(7, GameManager.me.inlevel);
 		Assert.Equal("parking2", Application.loadedLevelName);
 	}
 
@@ -113,13 +114,14 @@ public class ScreenTests
 		Assert.Equal("0$", Text("cost"));
 		Assert.True(Shown("Start"));
 		Assert.False(Shown("buy"));
+		GameManager.me.money = 300;
 		Run("swipe Left", "wait 2");
 		Assert.Equal("200$", Text("cost"));
 		Assert.False(Shown("Start"));
 		Run("touch buy");
-		Assert.Equal(800, GameManager.me.money);
-		GameManager.me.igotlvl[1] = 0;
-		Run("wait 0.1", "touch Start");
+		Assert.Equal(100, GameManager.me.money);
+		Assert.True(Shown("Start"));
+		Run("touch Start");
 		Assert.Equal(2, GameManager.me.inlevel);
 		Assert.Equal("parking2", Application.loadedLevelName);
 	}
@@ -150,6 +152,9 @@ public class ScreenTests
 		Assert.Equal("Street", Text("name"));
 		Run("wait 1", "touch BuyAll");
 		Assert.True(GameManager.me.car.TrueForAll(c => c.igot));
+		Run("touch buy");
+		Assert.Equal("800$", Text("money"));
+		Assert.Equal(0, GameManager.me.igotlvl[1]);
 		Run("touch Start");
 		Assert.Equal(2, GameManager.me.inlevel);
 		Assert.Equal("parking2", Application.loadedLevelName);
