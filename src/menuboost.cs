@@ -45,7 +45,7 @@ public class menuboost : MonoBehaviour
 		speed= GameObject.Find("speed").GetComponent<EasyFontTextMesh>();
 		image=GameObject.Find("image");
 		
-		image.renderer.sharedMaterial.mainTexture =(Texture)GameManager.me.car[page].texture;
+		image.renderer.sharedMaterial.mainTexture =GameManager.me.car[page].texture;
 		bt_gauche=GameObject.Find("Camera/gauche");
 		bt_droite=GameObject.Find("Camera/droite");
 		// The first page has nothing to its left.
