@@ -301,7 +301,7 @@ public class Ranking : MonoBehaviour {
  void hot()
 	{ 
 			 
-		GameObject testpos = GameObject.Find("select_menu");
+		GameObject parent = GameObject.Find("select_menu");
 		  
 		  TweenParms parms = new TweenParms();
 		  // Relative full turn, so the menu ends facing the way it started.
@@ -310,7 +310,7 @@ public class Ranking : MonoBehaviour {
 		   parms.OnComplete(readybis);
 		  
 		   
-		  HOTween.To(testpos.transform, .25f, parms);	
+		  HOTween.To(parent.transform, .25f, parms);	
 		
 	}
 	

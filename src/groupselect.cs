@@ -271,7 +271,7 @@ public class groupselect : MonoBehaviour {
  void hot()
 	{ 
 			 
-		GameObject testpos = GameObject.Find("select_menu");
+		GameObject parent = GameObject.Find("select_menu");
 		  
 		  TweenParms parms = new TweenParms();
 		  // Relative full turn over 0.25 s, ending where it started.
@@ -280,7 +280,7 @@ public class groupselect : MonoBehaviour {
 		   parms.OnComplete(readybis);
 		  
 		   
-		  HOTween.To(testpos.transform, .25f, parms);	
+		  HOTween.To(parent.transform, .25f, parms);	
 		
 	}
 	
