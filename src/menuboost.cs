@@ -229,17 +229,17 @@ public class menuboost : MonoBehaviour
 	}
 	
 	
-	void refresh(int me)
+	void refresh(int index)
 	{
 		// The price scales with the current group, so at cost 50 and group 3 it takes 150; group
 		// stops at 8.
-		if(GameManager.me.money >= GameManager.me.stuff[me].cost * GameManager.me.stuff[me].group && GameManager.me.stuff[me].group!=8)
+		if(GameManager.me.money >= GameManager.me.stuff[index].cost * GameManager.me.stuff[index].group && GameManager.me.stuff[index].group!=8)
 		{
-			GameManager.me.money =GameManager.me.money-GameManager.me.stuff[me].cost * GameManager.me.stuff[me].group;
-			GameManager.me.stuff[me].group = GameManager.me.stuff[me].group+1;
+			GameManager.me.money =GameManager.me.money-GameManager.me.stuff[index].cost * GameManager.me.stuff[index].group;
+			GameManager.me.stuff[index].group = GameManager.me.stuff[index].group+1;
 		}	
 
-		Debug.Log("refresh "+me);
+		Debug.Log("refresh "+index);
 	}
 	void On_TouchStart (Gesture gesture)
 	{

@@ -38,21 +38,21 @@ public class menuoption : MonoBehaviour
 		}
 	}
 	
-	void refresh(int me)
+	void refresh(int index)
 	{
 
 
 		// At the last choice, active wraps back to 0; with 3 names it goes 0, 1, 2, 0.
-		if(GameManager.me.option[me].name.Count-1 == GameManager.me.option[me].active)
+		if(GameManager.me.option[index].name.Count-1 == GameManager.me.option[index].active)
 		{
-			GameManager.me.option[me].active=0;
+			GameManager.me.option[index].active=0;
 		}
 		else
 		{
-			GameManager.me.option[me].active++;
+			GameManager.me.option[index].active++;
 		}
 		
-		GameObject.Find("text"+me).GetComponent<EasyFontTextMesh>().Text=""+GameManager.me.option[me].name[GameManager.me.option[me].active];
+		GameObject.Find("text"+index).GetComponent<EasyFontTextMesh>().Text=""+GameManager.me.option[index].name[GameManager.me.option[index].active];
 	}
 	void On_TouchStart (Gesture gesture)
 	{
